@@ -1,0 +1,9 @@
+namespace LegacySystem.IO
+{
+	/// <summary>
+	/// base class for File extension.
+	/// </summary>
+	public class File
+	{	
+	}
+}
