@@ -67,6 +67,18 @@ public class ToolTypes : MonoBehaviour
 			rtnTool = (int)TOOLTYPE.StoneShovel;
 			return rtnTool;
 
+		case "Iron Pickaxe":
+			rtnTool = (int)TOOLTYPE.IronPickaxe;
+			return rtnTool;
+
+		case "Iron Axe":
+			rtnTool = (int)TOOLTYPE.IronAxe;
+			return rtnTool;
+
+		case "Iron Shovel":
+			rtnTool = (int)TOOLTYPE.IronShovel;
+			return rtnTool;
+
 		case "Gold Pickaxe":
 			rtnTool = (int)TOOLTYPE.GoldPickaxe;
 			return rtnTool;
@@ -83,11 +95,11 @@ public class ToolTypes : MonoBehaviour
 			rtnTool = (int)TOOLTYPE.DiamondPickaxe;
 			return rtnTool;
 
-		case "Diamon Axe":
+		case "Diamond Axe":
 			rtnTool = (int)TOOLTYPE.DiamondAxe;
 			return rtnTool;
 
-		case "Diamon Shovel":
+		case "Diamond Shovel":
 			rtnTool = (int)TOOLTYPE.DiamondShovel;
 			return rtnTool;
 
