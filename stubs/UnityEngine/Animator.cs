@@ -78,34 +78,32 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame of the controller: a state entered starts at 0, else the current one runs on.
+		/// One frame of the controller: a trigger's state runs once to its end, then the state of a
+		/// bool that holds, else "Idle"; a state entered starts at 0, the current one runs on.
 		/// </summary>
 		internal void Advance (float deltaTime)
 		{
 			string next = null;
-			bool nextOnce = false;
 			foreach (KeyValuePair<string, string> entry in controller)
-				if (next == null && triggers.Contains (StringToHash (entry.Key))) {
+				if (next == null && triggers.Contains (StringToHash (entry.Key)))
 					next = entry.Value;
-					nextOnce = true;
-				}
 			triggers.Clear ();
-			foreach (KeyValuePair<string, string> entry in controller)
-				if (next == null && GetBool (StringToHash (entry.Key)))
-					next = entry.Value;
-			if (next != null && (nextOnce || next != state)) {
-				state = next;
-				time = 0f;
-				once = nextOnce;
+			if (next != null) {
+				Play (next, 0, 0f);
 				return;
 			}
 			time += deltaTime;
-			if (next != null)
-				once = false;
-			else if (state != "Idle" && (!once || time >= 1f)) {
-				state = "Idle";
+			if (once && time < 1f)
+				return;
+			foreach (KeyValuePair<string, string> entry in controller)
+				if (next == null && GetBool (StringToHash (entry.Key)))
+					next = entry.Value;
+			once = false;
+			if (next == null)
+				next = "Idle";
+			if (next != state) {
+				state = next;
 				time = 0f;
-				once = false;
 			}
 		}
 

@@ -31,20 +31,9 @@ namespace UnityEngine
 			offsets = new Dictionary<string, Vector2> (source.offsets);
 		}
 
-		public Color color {
-			get { return GetColor ("_Color"); }
-			set { SetColor ("_Color", value); }
-		}
-
 		public void SetColor (string propertyName, Color value)
 		{
 			colors [propertyName] = value;
-		}
-
-		public Color GetColor (string propertyName)
-		{
-			Color value;
-			return colors.TryGetValue (propertyName, out value) ? value : new Color (1f, 1f, 1f, 1f);
 		}
 
 		public void SetTextureOffset (string propertyName, Vector2 offset)
@@ -108,11 +97,6 @@ namespace UnityEngine
 		{
 			if (clip != null)
 				endTime = Time.time + clip.length;
-		}
-
-		public void Stop ()
-		{
-			endTime = -1f;
 		}
 	}
 }

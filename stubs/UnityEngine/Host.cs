@@ -24,8 +24,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += deltaTime;
-			Time.frameCount++;
 			Input.keysDown = keysPressed;
 			keysPressed = new HashSet<KeyCode> ();
 

@@ -13,11 +13,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString ()
-		{
-			return string.Format ("({0:F2}, {1:F2})", x, y);
-		}
 	}
 
 	public struct Vector3
@@ -44,7 +39,6 @@ namespace UnityEngine
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
@@ -76,7 +70,6 @@ namespace UnityEngine
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01 (t); }
 
 		public override string ToString ()
 		{
@@ -122,21 +115,6 @@ namespace UnityEngine
 			return new Quaternion (-q.x, -q.y, -q.z, q.w);
 		}
 
-		public static Quaternion AngleAxis (float angle, Vector3 axis)
-		{
-			float half = angle * Mathf.Deg2Rad / 2f;
-			Vector3 a = axis.normalized * (float)Math.Sin (half);
-			return new Quaternion (a.x, a.y, a.z, (float)Math.Cos (half));
-		}
-
-		/// <summary>
-		/// Turns about z, then x, then y, in degrees, as the engine does.
-		/// </summary>
-		public static Quaternion Euler (float x, float y, float z)
-		{
-			return AngleAxis (y, Vector3.up) * AngleAxis (x, Vector3.right) * AngleAxis (z, Vector3.forward);
-		}
-
 		/// <summary>
 		/// The rotation whose forward is the direction and whose up is as near the given up as it can be.
 		/// </summary>
@@ -179,11 +157,6 @@ namespace UnityEngine
 			this.b = b;
 			this.a = a;
 		}
-
-		public override string ToString ()
-		{
-			return string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
 	public static class Mathf
@@ -193,24 +166,17 @@ namespace UnityEngine
 		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static int Abs (int i) { return Math.Abs (i); }
 		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return Clamp (value, 0f, 1f); }
-		public static float Floor (float f) { return (float)Math.Floor (f); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
 		/// <summary>
 		/// Halves round to the even number, as the engine does.
 		/// </summary>
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
-		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
-		public static float Sin (float f) { return (float)Math.Sin (f); }
-		public static float Cos (float f) { return (float)Math.Cos (f); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
-		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 	}
 
 	public static class Random

@@ -100,11 +100,6 @@ namespace UnityEngine
 			ignoredLayerPairs.Add (Math.Min (layer1, layer2) * 32 + Math.Max (layer1, layer2));
 		}
 
-		public static bool GetIgnoreLayerCollision (int layer1, int layer2)
-		{
-			return ignoredLayerPairs.Contains (Math.Min (layer1, layer2) * 32 + Math.Max (layer1, layer2));
-		}
-
 		private static IEnumerable<Collider> Colliders ()
 		{
 			return Host.objects.Where (go => go.activeInHierarchy).SelectMany (go => go.GetComponents<Collider> ()).Where (c => c.enabled).ToArray ();

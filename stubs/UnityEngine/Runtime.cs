@@ -13,8 +13,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public enum KeyCode
@@ -41,10 +39,6 @@ namespace UnityEngine
 		/// The fingers down in this frame.
 		/// </summary>
 		public static Touch[] touches { get; internal set; } = new Touch[0];
-
-		public static int touchCount {
-			get { return touches.Length; }
-		}
 
 		/// <summary>
 		/// True in the one frame the key went down.

@@ -32,14 +32,6 @@ namespace UnityEngine
 			get { return rotation * Vector3.forward; }
 		}
 
-		public Vector3 right {
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up {
-			get { return rotation * Vector3.up; }
-		}
-
 		/// <summary>
 		/// Setting the parent keeps the world position and rotation.
 		/// </summary>
@@ -67,10 +59,6 @@ namespace UnityEngine
 				rotation = worldRotation;
 			}
 			gameObject.Refresh ();
-		}
-
-		public int childCount {
-			get { return children.Count; }
 		}
 
 		public Transform GetChild (int index)
