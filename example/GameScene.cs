@@ -359,7 +359,7 @@ public class GameScene
 	/// </summary>
 	public GameObject DropFromInventory (int itemID)
 	{
-		GameObject item = (GameObject)Object.Instantiate (itemPrefab, player.transform.position + player.transform.forward, Quaternion.identity);
+		GameObject item = (GameObject)Object.Instantiate (itemPrefab, player.transform.position + player.transform.forward * 2f, Quaternion.identity);
 		item.AddComponent<PickUpItem> ().item = ((ItemDataBaseList)Resources.Load ("ItemDatabase")).getItemByID (itemID);
 		item.AddComponent<DropItem> ();
 		return item;
