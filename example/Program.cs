@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-	private const string Usage = "usage: look X Y Z | move X Y Z | hold SECONDS | doubletap | select SLOT | equip Hand|WoodPickaxe|StoneAxe|IronShovel|IronSword|Pistol"
+	private const string Usage = "usage: look X Y Z | move X Y Z | spawn X Y Z | hold SECONDS | doubletap | select SLOT | equip Hand|WoodPickaxe|StoneAxe|IronShovel|IronSword|Pistol"
 		+ " | swing | key escape | click ClickPause|ClickResume|ClickQuit|ClickMoreGames|ClickRestart|Attacking|StopAttacking|Reload"
 		+ " | open inventory|character|craft | drops | sound idle|attack | hand play|stop | drop ITEMID | names BLOCK-OR-TOOL NAME | wait SECONDS";
 
@@ -41,13 +41,19 @@ public static class Program
 		switch (words [0]) {
 		case "look":
 		case "move":
+		case "spawn":
 			if (numbers.Length != 3 || !numeric)
 				return false;
 			Vector3 point = new Vector3 (numbers [0], numbers [1], numbers [2]);
 			if (words [0] == "look")
 				scene.Look (point);
-			else {
+			else if (words [0] == "move") {
 				scene.player.transform.position = point;
+				scene.Run (GameScene.Frame);
+			} else {
+				// As the spawner takes the enemy from its pool.
+				scene.enemy.transform.position = point;
+				scene.enemy.SetActive (true);
 				scene.Run (GameScene.Frame);
 			}
 			return true;
