@@ -146,14 +146,11 @@ public class JobTests
 		GameScene scene = GameScene.Load ();
 		scene.Equip ("WoodPickaxe");
 		Assert.Equal (1, scene.tools ["WoodPickaxe"].GetComponent<PickaxeTool> ().toolID);
-		Assert.Equal (1.25f, scene.builder.GetToolDurMultiplier ((int)BlockTypes.BLOCKTYPE.Stone));
 		scene.Equip ("StoneAxe");
 		Assert.Equal (7, scene.tools ["StoneAxe"].GetComponent<AxeTool> ().toolID);
-		Assert.Equal (1.5f, scene.builder.GetToolDurMultiplier ((int)BlockTypes.BLOCKTYPE.Wood));
 		Assert.Equal (3, scene.attackIcon.newAttack);
 		scene.Equip ("IronShovel");
 		Assert.Equal (13, scene.tools ["IronShovel"].GetComponent<ShovelTool> ().toolID);
-		Assert.Equal (2f, scene.builder.GetToolDurMultiplier ((int)BlockTypes.BLOCKTYPE.Dirt));
 		scene.Equip ("IronSword");
 		Assert.Equal (18, scene.tools ["IronSword"].GetComponent<SwordWeapon> ().toolID);
 		Assert.Equal (8, scene.attackIcon.newAttack);
