@@ -51,7 +51,8 @@ public static class Program
 				scene.player.transform.position = point;
 				scene.Run (GameScene.Frame);
 			} else {
-				// As the spawner takes the enemy from its pool.
+				// As the spawner takes the enemy from its pool, where one still in play goes back first.
+				scene.enemy.SetActive (false);
 				scene.enemy.transform.position = point;
 				scene.enemy.SetActive (true);
 				scene.Run (GameScene.Frame);
@@ -160,13 +161,15 @@ public static class Program
 				selected = slot.transform.Find ("Item").GetComponent<ItemOnObject> ().item.itemName + " x" + slot.transform.Find ("Item").GetComponent<ItemOnObject> ().item.itemValue;
 		GameObject tool = scene.EquippedTool ();
 		Animator animator = tool.GetComponent<Animator> ();
+		AmmoManager ammo = tool.GetComponent<AmmoManager> ();
 		string state = new[] { "Idle", "HandHit", "PickaxeHit", "AxeHit", "ShovelHit", "SwordHit", "Shot", "Reload" }.First (s => animator.GetCurrentAnimatorStateInfo (0).IsName (s));
 		parts.Add ("cursor=" + (cursor.activeSelf ? cell + " " + (block != null ? block.GetName () : "empty") : "hidden")
 			+ " crack=" + cursor.GetComponent<Renderer> ().material.GetTextureOffset ("_MainTex").x.ToString ("F4", CultureInfo.InvariantCulture)
 			+ " builder-selected=" + (scene.builder.GetSelectedBlock () != null ? scene.builder.GetSelectedBlock ().GetName () : "none") + " hotbar-selected=" + selected
 			+ " tool=" + tool.name + " state=" + state + " attack=" + scene.attackIcon.newAttack + " swings=" + tool.GetComponent<ToolAnimation> ().animationCount
 			+ (HandAnimation.instance != null ? " hand-swings=" + HandAnimation.instance.animationCount : "")
-			+ " attacking=" + scene.builder.attacking + " reloading=" + scene.builder.reloading);
+			+ " attacking=" + scene.builder.attacking + " reloading=" + scene.builder.reloading
+			+ (ammo != null ? " ammo=" + ammo.magazineAmmo + "/" + ammo.totalAmmo : ""));
 		PickUpItem[] items = UnityEngine.Object.FindObjectsOfType<PickUpItem> ();
 		parts.Add ("items=" + items.Length + (items.Length > 0 ? " [" + string.Join (", ", items.Select (i => i.item.itemName + " x" + i.item.itemValue + " at " + i.transform.position)) + "]" : ""));
 		EnergyBarToolkit.EnergyBar bar = scene.healthBar.GetComponent<EnergyBarToolkit.EnergyBar> ();
