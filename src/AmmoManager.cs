@@ -12,4 +12,32 @@ public class AmmoManager : MonoBehaviour
 	public int totalAmmo;
 	public int magazineAmmo;
 	public int MaxMagazineAmmo;
+	/// <summary>
+	/// The builder, whose reloading flag ends with the reload
+	/// </summary>
+	private Builder builder;
+	/// <summary>
+	/// The gun animator
+	/// </summary>
+	private Animator gunAnim;
+	/// <summary>
+	/// Whether the reload animation has been seen playing
+	/// </summary>
+	private bool reloadPlaying;
+
+	void Start () {
+		builder = GameObject.Find ("Player").GetComponent<Builder> ();
+		gunAnim = GetComponent<Animator> ();
+	}
+
+	// After the animators, so the state read is this frame's
+	void LateUpdate () {
+		bool inReload = gunAnim.GetCurrentAnimatorStateInfo (0).IsName ("Reload");
+		//Once the reload animation has played to its end, the magazine is filled from the total ammo
+		if (builder.reloading && reloadPlaying && !inReload) {
+			magazineAmmo = Mathf.Min (MaxMagazineAmmo, totalAmmo);
+			builder.reloading = false;
+		}
+		reloadPlaying = builder.reloading && inReload;
+	}
 }

@@ -331,8 +331,8 @@ public class ToolAnimation : MonoBehaviour {
 
 		this.toolAnim.SetTrigger (reloadHash);
 		this.builder.initiateReload = false;
-		// Builder.reloading is set here and never cleared in this class, and while it is set no
-		// new reload can start.
+		// While Builder.reloading is set no new reload can start; AmmoManager clears it at the
+		// reload's end.
 		this.builder.reloading = true;
 	}
 }

@@ -311,9 +311,16 @@ public class JobTests
 		Assert.Equal ("pistol_reload", sound.clip.name);
 		scene.Run (1f);
 		Assert.True (gun.GetCurrentAnimatorStateInfo (0).IsName ("Shot"));
+		AmmoManager ammo = scene.tools ["Pistol"].GetComponent<AmmoManager> ();
+		Assert.Equal (10, ammo.magazineAmmo);
+		Assert.Equal (30, ammo.totalAmmo);
+		Assert.False (scene.builder.reloading);
 		Host.SetTouches ();
 		scene.Run (0.1f);
 		Assert.False (scene.builder.attacking);
+		Assert.True (gun.GetCurrentAnimatorStateInfo (0).IsName ("Idle"));
+		scene.Click ("Reload");
+		scene.Run (0.1f);
 		Assert.True (gun.GetCurrentAnimatorStateInfo (0).IsName ("Idle"));
 	}
 

@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Runs one frame: Start for scripts that have not started, FixedUpdate, Update, the
-		/// animators, then the destroys that are due.
+		/// animators, LateUpdate, then the destroys that are due.
 		/// </summary>
 		public static void Step (float deltaTime)
 		{
@@ -41,6 +41,9 @@ namespace UnityEngine
 			foreach (Animator animator in Running<Animator> ())
 				if (Runs (animator))
 					animator.Advance (Time.deltaTime);
+			foreach (MonoBehaviour script in Running<MonoBehaviour> ())
+				if (script.started && Runs (script))
+					script.Call ("LateUpdate");
 
 			foreach (KeyValuePair<Object, float> due in destroys.Where (d => d.Value <= Time.time).ToArray ()) {
 				destroys.Remove (due);
