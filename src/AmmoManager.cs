@@ -25,15 +25,19 @@ public class AmmoManager : MonoBehaviour
 	/// </summary>
 	private bool reloadPlaying;
 
-	void Start () {
+	void Start ()
+	{
 		builder = GameObject.Find ("Player").GetComponent<Builder> ();
 		gunAnim = GetComponent<Animator> ();
 	}
 
-	// After the animators, so the state read is this frame's
-	void LateUpdate () {
+	/// <summary>
+	/// Runs after the animators, so the state read is this frame's
+	/// </summary>
+	void LateUpdate ()
+	{
 		bool inReload = gunAnim.GetCurrentAnimatorStateInfo (0).IsName ("Reload");
-		//Once the reload animation has played to its end, the magazine is filled from the total ammo
+		// Once the reload animation has played to its end, the magazine is filled from the total ammo
 		if (builder.reloading && reloadPlaying && !inReload) {
 			magazineAmmo = Mathf.Min (MaxMagazineAmmo, totalAmmo);
 			builder.reloading = false;
