@@ -148,7 +148,7 @@ public static class Program
 		List<string> parts = new List<string> ();
 		parts.Add ("t=" + Time.time.ToString ("F2", CultureInfo.InvariantCulture) + (GameStateManager.IsPause ? " PAUSED" : " playing")
 			+ " panel=" + (scene.pausePanel.activeSelf ? "shown" : "hidden") + " hotbar=" + (scene.hotBar.activeSelf ? "shown" : "hidden")
-			+ " crosshair=" + (scene.crosshair.activeSelf ? "shown" : "hidden") + " joystick=" + (scene.joystick.activated ? "on" : "off") + (scene.joystick.enabled ? "" : "(disabled)")
+			+ " crosshair=" + (scene.crosshair.activeSelf ? "shown" : "hidden") + " attack-button=" + (scene.attackButton.activeSelf ? "shown" : "hidden") + " joystick=" + (scene.joystick.activated ? "on" : "off") + (scene.joystick.enabled ? "" : "(disabled)")
 			+ " inventory=" + (scene.playerInventory.inventory.activeSelf ? "open" : "closed")
 			+ " level=" + (Application.loadedLevelName ?? "-") + " url=" + (Application.openedURL ?? "-")
 			+ " ads=[" + string.Join (",", AdsManager.AdManager.asked) + "] analytics=[" + string.Join (",", Analytics.screenHits) + "]");

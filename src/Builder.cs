@@ -421,7 +421,7 @@ public class Builder : MonoBehaviour
 	/// <param name="gesture">Gesture.</param>
 	void On_TouchDown(Gesture gesture){
 		if (gesture.pickedUIElement != null)
-			if (gesture.pickedUIElement.layer != 16 || gesture.pickedUIElement.layer != 0)
+			if (gesture.pickedUIElement.layer != 16 && gesture.pickedUIElement.layer != 0)
 				if (touchIDBlockBreak == gesture.fingerIndex && attacking == false && longTapStarted == false)
 					if (toolAnim != null)
 						if (toolAnim.toolAnim.GetBool (toolAnim.hittingHash) == true) {

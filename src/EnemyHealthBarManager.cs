@@ -94,7 +94,8 @@ public class EnemyHealthBarManager : MonoBehaviour {
 			lastHealth = enemyKillable.currentHitPoints;
 		}
 
-		if (lastHealth != 0 && displayTime <= 0 && Vector3.Distance(player.transform.position, enemy.transform.position) > 5)
+		// A visible bar shrinks above, or below once the enemy is gone, so it shrinks once a frame.
+		if (lastHealth != 0 && displayTime <= 0 && Vector3.Distance(player.transform.position, enemy.transform.position) > 5 && !healthVisible)
 		{
 			Shrink();
 		}

@@ -32,6 +32,7 @@ public class PauseGUI : MonoBehaviour
 		pausePanel.SetActive(false);
 		moveJostick.activated = true;
 		crosshair.SetActive(true);
+		atkPanel.SetActive(true);
 	}
 	
 	private void OnPause()
@@ -58,10 +59,11 @@ public class PauseGUI : MonoBehaviour
 		LoadingScreen.Loading.LoadLevel("MainMenu");
 		// Puts timeScale back to 1 so the loaded scene does not start frozen.
 		GameStateManager.IsPlaying = true;
-		// The resume above showed the hotbar and crosshair again, so they are hidden while
-		// loading.
+		// The resume above showed the hotbar, crosshair and attack button again, so they are
+		// hidden while loading.
 		hotbar.SetActive (false);
 		crosshair.SetActive (false);
+		atkPanel.SetActive (false);
 
     }
 	public void ClickMoreGames()

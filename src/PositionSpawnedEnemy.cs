@@ -81,11 +81,13 @@ public class PositionSpawnedEnemy : KillableListener {
 	}
 
     /// <summary>
-    /// Pooled enemies get re-enabled, so the placement and dying flags are reset on every enable.
+    /// Pooled enemies get re-enabled, so the placement, despawn and dying flags are reset on every
+    /// enable.
     /// </summary>
     void OnEnable() {
         spawned = false;
         dying = false;
+        calledDespawn = false;
     }
 
     /// <summary>
@@ -102,7 +104,7 @@ public class PositionSpawnedEnemy : KillableListener {
     }
 
     void Update() {
-        // Falling below y = 0 despawns the enemy once; calledDespawn is not reset in OnEnable.
+        // Falling below y = 0 despawns the enemy once per enable.
         if (transform.position.y < 0.0f && !calledDespawn) {
             killableScript.Despawn(TriggeredSpawner.EventType.Invisible);
             calledDespawn = true;
@@ -133,9 +135,9 @@ public class PositionSpawnedEnemy : KillableListener {
                     }
                 }
                 killableScript.DespawnOrRespawn();
+                return;
             }
-            // Is also reached after the call above when a hit fails the checks, so
-            // DespawnOrRespawn can run twice in one frame.
+            // Nothing below within 200 units.
             killableScript.DespawnOrRespawn();
         }
     }

@@ -33,7 +33,7 @@ public class JobTests
 		Assert.Equal (new[] { "Video" }, AdsManager.AdManager.asked);
 		scene.Click ("ClickResume");
 		Assert.Equal (1f, Time.timeScale);
-		Assert.True (scene.hotBar.activeSelf && scene.crosshair.activeSelf && scene.joystick.activated);
+		Assert.True (scene.hotBar.activeSelf && scene.crosshair.activeSelf && scene.attackButton.activeSelf && scene.joystick.activated);
 		Assert.False (scene.pausePanel.activeSelf);
 	}
 
@@ -164,6 +164,8 @@ public class JobTests
 		GameScene scene = GameScene.Load ();
 		Assert.Equal ((int)BlockTypes.BLOCKTYPE.Wood, scene.map.GetBlock (new Vector3i (2, 2, 2)).block.GetBlockType ());
 		Assert.Equal ((int)ToolTypes.TOOLTYPE.GoldAxe, new ToolTypes ().GetBlockType ("Gold Axe"));
+		Assert.Equal ((int)ToolTypes.TOOLTYPE.DiamondShovel, new ToolTypes ().GetBlockType ("Diamond Shovel"));
+		Assert.Equal ((int)ToolTypes.TOOLTYPE.IronPickaxe, new ToolTypes ().GetBlockType ("Iron Pickaxe"));
 	}
 
 	[Fact] // J11
