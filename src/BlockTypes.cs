@@ -25,146 +25,111 @@ public class BlockTypes : MonoBehaviour
 	/// </summary>
 	public int GetBlockType (string blockName)
 	{
-		int rtnBlock;
 		switch (blockName) {
 		case "Dirt":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Dirt;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Dirt;
 
 		case "Grass":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Dirt;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Dirt;
 
 		case "Snow":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Dirt;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Dirt;
 
 		case "Sand":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Dirt;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Dirt;
 
 		case "Stone":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Coal":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Gold Ore":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Iron Ore":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 			
 		case "Diamond Ore":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Cactus":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Wood":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Leaves":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Plant;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Plant;
 
 		case "GrassPlant":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Plant;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Plant;
 
 		case "Flower":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Plant;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Plant;
 
 		case "Fungus":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Plant;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Plant;
 
 		case "Fire":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Plant;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Plant;
 
 		case "Pumpkin":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "TNT":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Bricks":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Fireplace":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Lava":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Chest":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Bookshelf":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Glass":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Plant;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Plant;
 
 		case "Planks":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Iron Block":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Gold Block":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Diamond Block":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Stone;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Stone;
 
 		case "Storage":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Torch":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Lamp":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Wood;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Wood;
 
 		case "Sandstone":
-			rtnBlock = (int)BlockTypes.BLOCKTYPE.Dirt;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Dirt;
 
 		// Null and any unknown name both give 0 (Unidentified), which every tool breaks at
 		// multiplier 1.
 		case null:
-			rtnBlock = 0;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Unidentified;
 
 
 		default:
-			rtnBlock = 0;
-			return rtnBlock;
+			return (int)BlockTypes.BLOCKTYPE.Unidentified;
 		
 		}
 	}

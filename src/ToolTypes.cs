@@ -36,82 +36,63 @@ public class ToolTypes : MonoBehaviour
 	/// </summary>
 	public int GetBlockType (string toolName)
 	{
-		int rtnTool;
 		switch (toolName) {
 
 		case "Hand":
-			rtnTool = (int)TOOLTYPE.Hand;
-			return rtnTool;
+			return (int)TOOLTYPE.Hand;
 
 		case "Wood Pickaxe":
-			rtnTool = (int)TOOLTYPE.WoodPickaxe;
-			return rtnTool;
+			return (int)TOOLTYPE.WoodPickaxe;
 
 		case "Wood Axe":
-			rtnTool = (int)TOOLTYPE.WoodAxe;
-			return rtnTool;
+			return (int)TOOLTYPE.WoodAxe;
 
 		case "Wood Shovel":
-			rtnTool = (int)TOOLTYPE.WoodShovel;
-			return rtnTool;
+			return (int)TOOLTYPE.WoodShovel;
 
 		case "Stone Pickaxe":
-			rtnTool = (int)TOOLTYPE.StonePickaxe;
-			return rtnTool;
+			return (int)TOOLTYPE.StonePickaxe;
 
 		case "Stone Axe":
-			rtnTool = (int)TOOLTYPE.StoneAxe;
-			return rtnTool;
+			return (int)TOOLTYPE.StoneAxe;
 
 		case "Stone Shovel":
-			rtnTool = (int)TOOLTYPE.StoneShovel;
-			return rtnTool;
+			return (int)TOOLTYPE.StoneShovel;
 
 		case "Iron Pickaxe":
-			rtnTool = (int)TOOLTYPE.IronPickaxe;
-			return rtnTool;
+			return (int)TOOLTYPE.IronPickaxe;
 
 		case "Iron Axe":
-			rtnTool = (int)TOOLTYPE.IronAxe;
-			return rtnTool;
+			return (int)TOOLTYPE.IronAxe;
 
 		case "Iron Shovel":
-			rtnTool = (int)TOOLTYPE.IronShovel;
-			return rtnTool;
+			return (int)TOOLTYPE.IronShovel;
 
 		case "Gold Pickaxe":
-			rtnTool = (int)TOOLTYPE.GoldPickaxe;
-			return rtnTool;
+			return (int)TOOLTYPE.GoldPickaxe;
 
 		case "Gold Axe":
-			rtnTool = (int)TOOLTYPE.GoldAxe;
-			return rtnTool;
+			return (int)TOOLTYPE.GoldAxe;
 
 		case "Gold Shovel":
-			rtnTool = (int)TOOLTYPE.GoldShovel;
-			return rtnTool;
+			return (int)TOOLTYPE.GoldShovel;
 
 		case "Diamond Pickaxe":
-			rtnTool = (int)TOOLTYPE.DiamondPickaxe;
-			return rtnTool;
+			return (int)TOOLTYPE.DiamondPickaxe;
 
 		case "Diamond Axe":
-			rtnTool = (int)TOOLTYPE.DiamondAxe;
-			return rtnTool;
+			return (int)TOOLTYPE.DiamondAxe;
 
 		case "Diamond Shovel":
-			rtnTool = (int)TOOLTYPE.DiamondShovel;
-			return rtnTool;
+			return (int)TOOLTYPE.DiamondShovel;
 
 
 		case null:
-			rtnTool = 0;
-			return rtnTool;
+			return (int)TOOLTYPE.Hand;
 
 
 		default:
-			rtnTool = 0;
-			return rtnTool;
+			return (int)TOOLTYPE.Hand;
 
 		}
 	}
