@@ -119,10 +119,10 @@ public class PositionSpawnedEnemy : KillableListener {
                 // Nudging the hit point 0.01 along the ray keeps rounding from landing on the
                 // block boundary.
                 spawnPosFloat += ray.direction * 0.01f; // To be sure that it checks in the air block
-                int spawnY = Mathf.RoundToInt(spawnPosFloat.x);
-                int spawnX = Mathf.RoundToInt(spawnPosFloat.y);
+                int spawnX = Mathf.RoundToInt(spawnPosFloat.x);
+                int spawnY = Mathf.RoundToInt(spawnPosFloat.y);
                 int spawnZ = Mathf.RoundToInt(spawnPosFloat.z);
-                spawnPosition = new Vector3i(spawnY, spawnX, spawnZ);
+                spawnPosition = new Vector3i(spawnX, spawnY, spawnZ);
                 // Enemies are placed only above the water level, and only where the block above is
                 // empty or the block itself is a cross.
                 if (spawnPosition.y > worldGen.GetWaterLevel()) {
