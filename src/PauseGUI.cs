@@ -5,7 +5,7 @@ public class PauseGUI : MonoBehaviour
     private GameObject pausePanel;
     private GameObject crosshair;
     private GameObject recipesWindow;
-    private ETCJoystick moveJostick;
+    private ETCJoystick moveJoystick;
     private GameObject hotbar;
 	private GameObject atkPanel;
 
@@ -21,7 +21,7 @@ public class PauseGUI : MonoBehaviour
 		crosshair = GameObject.Find("Crosshair");
 		atkPanel = GameObject.Find ("AttackButton");
 		pausePanel.SetActive(false);
-		moveJostick = GameObject.Find ("Movement Joystick").GetComponent<ETCJoystick> ();
+		moveJoystick = GameObject.Find ("Movement Joystick").GetComponent<ETCJoystick> ();
 		hotbar = GameObject.FindGameObjectWithTag("HotBar");
 	}
 	
@@ -30,7 +30,7 @@ public class PauseGUI : MonoBehaviour
 
 
 		pausePanel.SetActive(false);
-		moveJostick.activated = true;
+		moveJoystick.activated = true;
 		crosshair.SetActive(true);
 		atkPanel.SetActive(true);
 	}
@@ -40,7 +40,7 @@ public class PauseGUI : MonoBehaviour
 		AdsManager.AdManager.DisplayVideo ();
 		crosshair.SetActive (false);
 		pausePanel.SetActive (true);
-		moveJostick.activated = false;
+		moveJoystick.activated = false;
 		recipesWindow.SetActive (false);
 		atkPanel.SetActive (false);
 
@@ -55,7 +55,7 @@ public class PauseGUI : MonoBehaviour
     public void ClickQuit()
     {
 		Analytics.gua.sendAppScreenHit ("Quit(Menu)");
-		moveJostick.enabled=false;
+		moveJoystick.enabled=false;
 		LoadingScreen.Loading.LoadLevel("MainMenu");
 		// Puts timeScale back to 1 so the loaded scene does not start frozen.
 		GameStateManager.IsPlaying = true;
