@@ -128,7 +128,7 @@ public static class Program
 			if (words.Length < 2)
 				return false;
 			string name = string.Join (" ", words.Skip (1));
-			Console.WriteLine ("block type of " + name + ": " + (BlockTypes.BLOCKTYPE)BlockTypes.Blocks.GetBlockType (name) + ", tool type: " + (ToolTypes.TOOLTYPE)new ToolTypes ().GetBlockType (name));
+			Console.WriteLine ("block type of " + name + ": " + (BlockTypes.BLOCKTYPE)BlockTypes.Blocks.GetBlockType (name) + ", tool type: " + (ToolTypes.TOOLTYPE)new ToolTypes ().GetToolType (name));
 			return true;
 		case "drop":
 			if (numbers.Length != 1 || !numeric || ((ItemDataBaseList)Resources.Load ("ItemDatabase")).getItemByID ((int)numbers [0]) == null)

@@ -31,10 +31,9 @@ public class ToolTypes : MonoBehaviour
 	public int effectiveBlock;
 
 	/// <summary>
-	/// Returns a TOOLTYPE index, not a block type. Names use spaces, and null or any unlisted name
-	/// gives 0 (Hand).
+	/// Returns a TOOLTYPE index. Names use spaces, and null or any unlisted name gives 0 (Hand).
 	/// </summary>
-	public int GetBlockType (string toolName)
+	public int GetToolType (string toolName)
 	{
 		switch (toolName) {
 

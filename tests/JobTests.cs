@@ -163,9 +163,9 @@ public class JobTests
 	{
 		GameScene scene = GameScene.Load ();
 		Assert.Equal ((int)BlockTypes.BLOCKTYPE.Wood, scene.map.GetBlock (new Vector3i (2, 2, 2)).block.GetBlockType ());
-		Assert.Equal ((int)ToolTypes.TOOLTYPE.GoldAxe, new ToolTypes ().GetBlockType ("Gold Axe"));
-		Assert.Equal ((int)ToolTypes.TOOLTYPE.DiamondShovel, new ToolTypes ().GetBlockType ("Diamond Shovel"));
-		Assert.Equal ((int)ToolTypes.TOOLTYPE.IronPickaxe, new ToolTypes ().GetBlockType ("Iron Pickaxe"));
+		Assert.Equal ((int)ToolTypes.TOOLTYPE.GoldAxe, new ToolTypes ().GetToolType ("Gold Axe"));
+		Assert.Equal ((int)ToolTypes.TOOLTYPE.DiamondShovel, new ToolTypes ().GetToolType ("Diamond Shovel"));
+		Assert.Equal ((int)ToolTypes.TOOLTYPE.IronPickaxe, new ToolTypes ().GetToolType ("Iron Pickaxe"));
 	}
 
 	[Fact] // J11
