@@ -62,7 +62,7 @@ public class MonsterDropItem : MonoBehaviour
                 // Needs a Renderer on the prefab's first child and a texture under Resources/pack2
                 // named exactly like the item's icon.
                 pickUpGO1.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureName) as Texture2D;
-                pickUpGO1.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO1.transform.localPosition = gameObject.transform.localPosition;
                 // The drop starts at this object's local position and is raised one unit on y;
                 // every drop from one call lands at the same spot.
                 pickUpGO1.transform.localPosition = new Vector3(pickUpGO1.transform.localPosition.x, pickUpGO1.transform.localPosition.y + 1.0f, pickUpGO1.transform.localPosition.z);
@@ -80,7 +80,7 @@ public class MonsterDropItem : MonoBehaviour
                 pickUpGO2.GetComponent<PickUpItem>().item = itemDatabase.getItemByID(47);
                 string TextureName2 = pickUpGO2.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO2.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureName2) as Texture2D;
-                pickUpGO2.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO2.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO2.transform.localPosition = new Vector3(pickUpGO2.transform.localPosition.x, pickUpGO2.transform.localPosition.y + 1.0f, pickUpGO2.transform.localPosition.z);
             }
 
@@ -111,7 +111,7 @@ public class MonsterDropItem : MonoBehaviour
                 pickUpGO1.GetComponent<PickUpItem>().item.itemValue = UnityEngine.Random.Range(1, 8);
                 string TextureName = pickUpGO1.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO1.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureName) as Texture2D;
-                pickUpGO1.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO1.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO1.transform.localPosition = new Vector3(pickUpGO1.transform.localPosition.x, pickUpGO1.transform.localPosition.y + 1.0f, pickUpGO1.transform.localPosition.z);
             }
 
@@ -129,7 +129,7 @@ public class MonsterDropItem : MonoBehaviour
 
                 string TextureNameSmallKit = pickUpGO2.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO2.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureNameSmallKit) as Texture2D;
-                pickUpGO2.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO2.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO2.transform.localPosition = new Vector3(pickUpGO2.transform.localPosition.x, pickUpGO2.transform.localPosition.y + 1.0f, pickUpGO2.transform.localPosition.z);
             }
 
@@ -145,7 +145,7 @@ public class MonsterDropItem : MonoBehaviour
 
                 string TextureNameBottle = pickUpGO3.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO3.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureNameBottle) as Texture2D;
-                pickUpGO3.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO3.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO3.transform.localPosition = new Vector3(pickUpGO3.transform.localPosition.x, pickUpGO3.transform.localPosition.y + 1.0f, pickUpGO3.transform.localPosition.z);
             }
 
@@ -161,7 +161,7 @@ public class MonsterDropItem : MonoBehaviour
 
                 string TextureNameVeg = pickUpGO4.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO4.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureNameVeg) as Texture2D;
-                pickUpGO4.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO4.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO4.transform.localPosition = new Vector3(pickUpGO4.transform.localPosition.x, pickUpGO4.transform.localPosition.y + 1.0f, pickUpGO4.transform.localPosition.z);
             }
 
@@ -179,7 +179,7 @@ public class MonsterDropItem : MonoBehaviour
                 pickUpGO1.GetComponent<PickUpItem>().item.itemValue = 1;
                 string TextureName = pickUpGO1.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO1.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureName) as Texture2D;
-                pickUpGO1.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO1.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO1.transform.localPosition = new Vector3(pickUpGO1.transform.localPosition.x, pickUpGO1.transform.localPosition.y + 1.0f, pickUpGO1.transform.localPosition.z);
             }
 
@@ -194,7 +194,7 @@ public class MonsterDropItem : MonoBehaviour
 
                 string TextureNameSmallKit = pickUpGO2.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO2.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureNameSmallKit) as Texture2D;
-                pickUpGO2.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO2.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO2.transform.localPosition = new Vector3(pickUpGO2.transform.localPosition.x, pickUpGO2.transform.localPosition.y + 1.0f, pickUpGO2.transform.localPosition.z);
             }
 
@@ -210,7 +210,7 @@ public class MonsterDropItem : MonoBehaviour
 
                 string TextureNameBottle = pickUpGO3.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO3.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureNameBottle) as Texture2D;
-                pickUpGO3.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO3.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO3.transform.localPosition = new Vector3(pickUpGO3.transform.localPosition.x, pickUpGO3.transform.localPosition.y + 1.0f, pickUpGO3.transform.localPosition.z);
             }
 
@@ -225,7 +225,7 @@ public class MonsterDropItem : MonoBehaviour
 
                 string TextureNameVeg = pickUpGO4.GetComponent<PickUpItem>().item.itemIcon.name;
                 pickUpGO4.transform.GetChild(0).gameObject.GetComponent<Renderer>().material.mainTexture = Resources.Load("pack2/"+TextureNameVeg) as Texture2D;
-                pickUpGO4.transform.localPosition = base.gameObject.transform.localPosition;
+                pickUpGO4.transform.localPosition = gameObject.transform.localPosition;
                 pickUpGO4.transform.localPosition = new Vector3(pickUpGO4.transform.localPosition.x, pickUpGO4.transform.localPosition.y + 1.0f, pickUpGO4.transform.localPosition.z);
             }
             // Set after all eight rolls, so a repeat call cannot roll again until the next
