@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job (J1-J19 of shared/design.md), driven as a player drives the example.
+/// One test a job, driven as a player drives the example.
 /// </summary>
 public class JobTests
 {
@@ -19,7 +19,7 @@ public class JobTests
 	/// </summary>
 	public class HitCounter : MonoBehaviour { public int hits; void OnHit (DamagePackage pack) { hits++; } }
 
-	[Fact] // J1
+	[Fact]
 	public void EscapePausesAndResumeResumes ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -37,7 +37,7 @@ public class JobTests
 		Assert.False (scene.pausePanel.activeSelf);
 	}
 
-	[Fact] // J2
+	[Fact]
 	public void QuitLoadsTheMainMenu ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -50,7 +50,7 @@ public class JobTests
 		Assert.False (scene.hotBar.activeSelf || scene.crosshair.activeSelf);
 	}
 
-	[Fact] // J3
+	[Fact]
 	public void MoreGamesOpensTheDeveloperPage ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -60,7 +60,7 @@ public class JobTests
 		Assert.Equal ("https://play.google.com/store/apps/developer?id=Example+Studio", Application.openedURL);
 	}
 
-	[Fact] // J4
+	[Fact]
 	public void RestartLoadsTheGame ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -70,7 +70,7 @@ public class JobTests
 		Assert.Equal ("Game", Application.loadedLevelName);
 	}
 
-	[Fact] // J5
+	[Fact]
 	public void CursorSitsOnTheBlockLookedAtWithinTenUnits ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -82,7 +82,7 @@ public class JobTests
 		Assert.False (scene.builder.cursor.activeSelf);
 	}
 
-	[Fact] // J6
+	[Fact]
 	public void HoldingBreaksTheBlockAndDropsItsItem ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -110,7 +110,7 @@ public class JobTests
 		Assert.Equal (new[] { "Apple", "Leaves", "Stone" }, UnityEngine.Object.FindObjectsOfType<PickUpItem> ().Select (p => p.item.itemName).OrderBy (n => n));
 	}
 
-	[Fact] // J7
+	[Fact]
 	public void DoubleTapPlacesTheSelectedBlockFacingThePlayer ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -123,7 +123,7 @@ public class JobTests
 		Assert.Equal (2, scene.slots [0].GetComponentInChildren<ItemOnObject> ().item.itemValue);
 	}
 
-	[Fact] // J8
+	[Fact]
 	public void ReleasingOnAHotbarSlotSelectsItsBlock ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -140,7 +140,7 @@ public class JobTests
 		Assert.Null (scene.builder.GetSelectedBlock ());
 	}
 
-	[Fact] // J9
+	[Fact]
 	public void ToolsTakeTheirTierFromTheirNameAndSetTheAttack ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -158,7 +158,7 @@ public class JobTests
 		Assert.Equal (1, scene.attackIcon.newAttack);
 	}
 
-	[Fact] // J10
+	[Fact]
 	public void NamesGiveBlockAndToolTypes ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -168,7 +168,7 @@ public class JobTests
 		Assert.Equal ((int)ToolTypes.TOOLTYPE.IronPickaxe, new ToolTypes ().GetToolType ("Iron Pickaxe"));
 	}
 
-	[Fact] // J11
+	[Fact]
 	public void ASwingInReachDamagesTheEnemy ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -184,7 +184,7 @@ public class JobTests
 		Assert.Equal (6, counter.hits);
 	}
 
-	[Fact] // J12
+	[Fact]
 	public void HealthBarFollowsTheEnemysHealthAndDistance ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -211,7 +211,7 @@ public class JobTests
 		Assert.Equal (0f, bar.localScale.x);
 	}
 
-	[Fact] // J13
+	[Fact]
 	public void SpawnedEnemyIsMovedOntoTheGround ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -222,7 +222,7 @@ public class JobTests
 		Assert.False (scene.enemy.activeSelf);
 	}
 
-	[Fact] // J14
+	[Fact]
 	public void DeadEnemyLeavesAPushedRagdoll ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -246,7 +246,7 @@ public class JobTests
 		Assert.Equal ("ghoul_die01", sound.clip.name);
 	}
 
-	[Fact] // J15
+	[Fact]
 	public void EnemySoundsPlayOnTheFirstFreeSource ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -259,7 +259,7 @@ public class JobTests
 		Assert.StartsWith ("ghoul_attack0", sources [1].clip.name);
 	}
 
-	[Fact] // J16
+	[Fact]
 	public void MonsterDropsItemsAboveItOncePerEnable ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -274,7 +274,7 @@ public class JobTests
 		Assert.All (items, p => Assert.Equal (new Vector3 (1f, 2.5f, 1f), p.transform.position));
 	}
 
-	[Fact] // J17
+	[Fact]
 	public void ItemsOnTheGroundBobFadeAndFlyToThePlayer ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -297,7 +297,7 @@ public class JobTests
 		Assert.False (near);
 	}
 
-	[Fact] // J18
+	[Fact]
 	public void GunShootsOnALongTapAndReloadsAnEmptyMagazine ()
 	{
 		GameScene scene = GameScene.Load ();
@@ -326,7 +326,7 @@ public class JobTests
 		Assert.True (gun.GetCurrentAnimatorStateInfo (0).IsName ("Idle"));
 	}
 
-	[Fact] // J19
+	[Fact]
 	public void HandHitsWhileABlockIsTargetedElseOnce ()
 	{
 		GameScene scene = GameScene.Load ();
